@@ -1,0 +1,85 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class gBanner : MonoBehaviour {
+    private string bannerServerURL = "http://203.0.113.4/rote.php?zone=";
+
+    public Canvas canvasBanner;
+    public string gamePackageName;
+    public string gameAccountName;
+    public Image uiBannerImg;
+
+    public string bannerAppURL  =  string.Empty;
+
+    void Start() {
+        StartCoroutine("StartBanner");
+    }
+    
+    private IEnumerator StartBanner() {
+        string zone = Application.systemLanguage.ToString();
+        
+        zone = zone[0].ToString().ToUpper() + zone[1].ToString().ToUpper();
+        bannerServerURL = bannerServerURL + zone;
+        Debug.LogError(zone);
+        
+        yield return null;
+        
+        WWW www = new WWW(bannerServerURL);
+        yield return www;
+
+        bannerAppURL = GetLink(www.text);
+
+        WWW wwwImage = new WWW(GetImageURL(www.text));
+        yield return wwwImage;
+                
+        uiBannerImg.sprite = Sprite.Create(wwwImage.texture,
+                                           new Rect(0.0f,0.0f,wwwImage.texture.width,wwwImage.texture.height),
+                                           new Vector2(wwwImage.texture.width/2,wwwImage.texture.height/2));
+
+        canvasBanner.enabled = true;
+    }
+
+    private string GetImageURL(string wwwStr) {
+        string result = string.Empty;
+        int slashesCold = 0;
+        int slashesStop = 0;
+
+        for (int i=0; i<wwwStr.Length; i++) {
+            if (wwwStr[i] == '|') {
+                if (slashesCold == 0) {
+                    slashesStop = i-1;
+                }
+                slashesCold++;
+            }
+        }
+        
+        for(int i=0; i<=slashesStop; i++) {
+            result = result + wwwStr[i];
+        }
+        return result;
+    }
+
+    private string GetLink(string wwwStr) {
+        string result = string.Empty;
+        int slashesCold = 0;
+        int slashesStart = 0;
+        
+        for (int i=0; i<wwwStr.Length; i++) {
+            if (wwwStr[i] == '|') {
+                slashesStart = i+1;
+            }
+        }
+        
+        for(int i=slashesStart; i<wwwStr.Length; i++) {
+            result = result + wwwStr[i];
+        }
+        return result;
+    }
+
+    public void BtnBanner() {
+        Debug.Log("OPEN BANNER LINK");
+        Application.OpenURL("market://details?id="+bannerAppURL);
+        canvasBanner.enabled = false;
+    }
+}
