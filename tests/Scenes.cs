@@ -17,6 +17,7 @@ public static class Scenes {
 		glob.uiMsg = Ui<Text>("msg");
 		glob.sndTake = cam.AddComponent<AudioSource>();
 		glob.moneyPacks = 20;
+		cam.AddComponent<gCamera>();
 		var deathCam = cam.AddComponent<gDeathCam>();
 		deathCam.wastedImg = Ui<Image>("wasted");
 		deathCam.wastedImgEpic = Ui<Image>("wastedEpic");
@@ -75,6 +76,27 @@ public static class Scenes {
 		rocket.maxLife = 3f;
 		rocket.explosion = explosion;
 		weapons.bullet = rocket.gameObject;
+
+		GameObject heli = Vehicle("helicopter");
+		heli.transform.localPosition = new Vector3(10f, 0f, 0f);
+		var heliController = heli.AddComponent<gHeliController>();
+		heliController.rigidBody = heli.GetComponent<Rigidbody>();
+		heliController.top = Child("top", heli).transform;
+		heliController.snd = heli.AddComponent<AudioSource>();
+		heliController.rotSpeed = 1f;
+		heliController.topSpeed = 100f;
+		heliController.pointShoot1 = Child("gun1", heli).transform;
+		heliController.pointShoot2 = Child("gun2", heli).transform;
+		heliController.bullet = rocket.gameObject;
+	}
+
+	// A vehicle's root, its "Car"-tagged collider two levels down and the place where the player gets out.
+	static GameObject Vehicle(string name) {
+		var vehicle = new GameObject(name);
+		vehicle.AddComponent<Rigidbody>();
+		Child("collider", Child("body", vehicle)).AddComponent<BoxCollider>().tag = "Car";
+		Child("playerExit", vehicle).transform.localPosition = new Vector3(-3f, 0f, 0f);
+		return vehicle;
 	}
 
 	static GameObject Granade(string name, GameObject explosion, GameObject fx, bool expOnTouch) {
