@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 public class gBanner : MonoBehaviour {
-    private string bannerServerURL = "http://203.0.113.4/rote.php?zone=";
+    public string bannerServerURL = "http://203.0.113.4/rote.php?zone=";
 
     public Canvas canvasBanner;
     public string gamePackageName;

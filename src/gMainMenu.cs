@@ -91,6 +91,7 @@ public class gMainMenu : MonoBehaviour {
 	}
 	
 	public void OpenURL(string s){
+		Application.OpenURL(s);
 	}
 	
 	public void NextSkin(){

@@ -24,5 +24,18 @@ public static class Game {
 		Engine.Step(2);
 	}
 
+	// What the scripts log while the action runs.
+	public static string Log(Action action) {
+		TextWriter was = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try {
+			action();
+		} finally {
+			Console.SetOut(was);
+		}
+		return log.ToString();
+	}
+
 	public static gCharacter Player { get { return GameObject.Find("player").GetComponent<gCharacter>(); } }
 }

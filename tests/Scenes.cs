@@ -6,8 +6,35 @@ using UnityEngine.UI;
 public static class Scenes {
 	static readonly string[] weaponNames = { "HANDS", "MACHETE", "PISTOL", "SHOTGUN", "M16", "GRENADE", "COCKTAIL", "RPG" };
 
+	// Where the menu's banner asks: a banner server on this machine.
+	public static string bannerServerURL = "http://127.0.0.1:8090/rote.php?zone=";
+
 	public static void Register() {
+		Engine.Scene("menu", Menu);
+		Engine.Scene("loading", Loading);
 		Engine.Scene("game", Game);
+	}
+
+	public static void Menu() {
+		var menu = new GameObject("menu");
+		var main = menu.AddComponent<gMainMenu>();
+		menu.AddComponent<Purchaser>();
+		main.skins = new int[48];
+		main.skin = Skins();
+		main.skinMesh = new GameObject("model").AddComponent<SkinnedMeshRenderer>();
+		main.ButtonRewSkin = new GameObject("ButtonRewSkin");
+		main.ButtonBuySkin = new GameObject("ButtonBuySkin");
+		main.ButtonSelectSkin = new GameObject("ButtonSelectSkin");
+		main.ButtonSelectedSkin = new GameObject("ButtonSelectedSkin");
+		var banner = menu.AddComponent<gBanner>();
+		banner.bannerServerURL = bannerServerURL;
+		banner.canvasBanner = Ui<Canvas>("canvasBanner");
+		banner.canvasBanner.enabled = false;
+		banner.uiBannerImg = Ui<Image>("banner");
+	}
+
+	public static void Loading() {
+		Ui<gLoader>("loader").progress = Ui<Image>("progress");
 	}
 
 	public static void Game() {
