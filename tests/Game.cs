@@ -38,4 +38,36 @@ public static class Game {
 	}
 
 	public static gCharacter Player { get { return GameObject.Find("player").GetComponent<gCharacter>(); } }
+
+	// The helicopter's "Car"-tagged collider.
+	public static Collider Car { get { return GameObject.Find("helicopter").transform.FindChild("body").FindChild("collider").GetComponent<Collider>(); } }
+
+	public static void Fire() {
+		CrossPlatformInputManager.SetButtonDown("Fire");
+		Engine.Step();
+		CrossPlatformInputManager.SetButtonUp("Fire");
+	}
+
+	// A pedestrian as the game's bot prefab sets it.
+	public static gBotCharacter Bot(Vector3 position) {
+		var go = new GameObject("bot") { tag = "Bot" };
+		go.transform.position = position;
+		var bot = go.AddComponent<gBotCharacter>();
+		bot.anim = go.AddComponent<Animation>();
+		bot.rigidBody = go.AddComponent<Rigidbody>();
+		bot.collider = go.AddComponent<CapsuleCollider>();
+		bot.speedMove = 2f;
+		bot.speedRot = 90f;
+		bot.money = Money("money", 0, false).gameObject;
+		Engine.Asset(bot.money);
+		return bot;
+	}
+
+	public static gMoney Money(string name, int money, bool oneTime) {
+		var pack = new GameObject(name).AddComponent<gMoney>();
+		pack.money = money;
+		pack.isChanged = oneTime;
+		pack.life = 10f;
+		return pack;
+	}
 }

@@ -20,10 +20,18 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) { Engine.doomed.Add(obj); }
 
 		public static Object Instantiate(Object original) {
+			Transform t = ((GameObject)original).transform;
+			return Instantiate(original, t.position, t.rotation);
+		}
+
+		// A copy of the object with its children and components, whose references inside it point at the copies; awake at once.
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy((GameObject)original, map);
 			copy.name = original.name + "(Clone)";
 			copy.transform.parent = null;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (Component c in map.Values.OfType<Component>().ToList()) {
 				foreach (var f in Engine.Fields(c.GetType())) {
 					object v = f.GetValue(c);
@@ -40,13 +48,6 @@ namespace UnityEngine {
 			}
 			Engine.Wake(copy);
 			return copy;
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			var go = (GameObject)Instantiate(original);
-			go.transform.position = position;
-			go.transform.rotation = rotation;
-			return go;
 		}
 
 		static GameObject Copy(GameObject g, Dictionary<Object, Object> map) {
