@@ -103,6 +103,7 @@ public static class Scenes {
 		rocket.maxLife = 3f;
 		rocket.explosion = explosion;
 		weapons.bullet = rocket.gameObject;
+		hero.CheatCar = Engine.Asset(Vehicle("car"));
 
 		GameObject heli = Vehicle("helicopter");
 		heli.transform.localPosition = new Vector3(10f, 0f, 0f);
