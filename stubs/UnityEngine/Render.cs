@@ -45,9 +45,8 @@ namespace UnityEngine {
 	}
 
 	public class LineRenderer : Renderer {
-		readonly Vector3[] positions = new Vector3[2];
-		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions[index]; }
+		// No renderer draws the line.
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class TextMesh : Component {
