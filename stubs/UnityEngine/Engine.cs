@@ -60,7 +60,7 @@ namespace UnityEngine {
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
 			fresh.Clear();
-			foreach (GameObject g in world.ToList()) Wake(g);
+			Awake(world);
 			Each("Start");
 			Each("FixedUpdate");
 			foreach (Rigidbody b in world.Where(g => g.live).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) {
@@ -82,11 +82,7 @@ namespace UnityEngine {
 			Each("LateUpdate");
 			foreach (Object o in doomed.ToList()) {
 				if (o is GameObject go) {
-					foreach (GameObject g in Tree(go).ToList()) {
-						g.destroyed = true;
-						g.components.ForEach(c => c.destroyed = true);
-						world.Remove(g);
-					}
+					Kill(Tree(go).ToList());
 					go.transform.parent = null;
 				} else if (o is Component c) {
 					c.destroyed = true;
@@ -102,11 +98,8 @@ namespace UnityEngine {
 			if (pending >= 0) {
 				int scene = pending;
 				pending = -1;
-				foreach (GameObject g in world) {
-					g.destroyed = true;
-					g.components.ForEach(c => c.destroyed = true);
-				}
-				world.Clear(); routines.Clear(); invokes.Clear();
+				Kill(world.ToList());
+				routines.Clear(); invokes.Clear();
 				loaded = scene;
 				scenes[scene].layout();
 			}
@@ -116,9 +109,19 @@ namespace UnityEngine {
 			return new[] { g }.Concat(g.transform.children.SelectMany(t => Tree(t.gameObject)));
 		}
 
+		static void Kill(List<GameObject> objects) {
+			foreach (GameObject g in objects) {
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+				world.Remove(g);
+			}
+		}
+
 		// Awake, once, for the active objects of a tree whose fields are set.
-		internal static void Wake(GameObject root) {
-			foreach (GameObject g in Tree(root).Where(g => g.live).ToList()) {
+		internal static void Wake(GameObject root) { Awake(Tree(root)); }
+
+		static void Awake(IEnumerable<GameObject> objects) {
+			foreach (GameObject g in objects.Where(g => g.live).ToList()) {
 				foreach (Component c in g.components.ToList()) {
 					if (c.awoken || fresh.Contains(c)) continue;
 					c.awoken = true;
