@@ -27,11 +27,17 @@ public class gBanner : MonoBehaviour {
         
         WWW www = new WWW(bannerServerURL);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error)) {
+            yield break;
+        }
 
         bannerAppURL = GetLink(www.text);
 
         WWW wwwImage = new WWW(GetImageURL(www.text));
         yield return wwwImage;
+        if (!string.IsNullOrEmpty(wwwImage.error)) {
+            yield break;
+        }
                 
         uiBannerImg.sprite = Sprite.Create(wwwImage.texture,
                                            new Rect(0.0f,0.0f,wwwImage.texture.width,wwwImage.texture.height),

@@ -5,6 +5,7 @@ namespace UnityStandardAssets.Vehicles.Car {
 
 		private Rigidbody rb;
 		private bool isStop = false;
+		private int inside = 0;
 		public CarAIControl carAI;
 
 		// Use this for initialization
@@ -24,12 +25,14 @@ namespace UnityStandardAssets.Vehicles.Car {
 
 		void OnTriggerEnter(Collider coll)
 		{
+			inside++;
 			isStop = true;
 		}
 
 		void OnTriggerExit(Collider coll)
 		{
-			isStop = false;
+			inside--;
+			isStop = inside > 0;
 		}
 
 		public void SelectByPlayer()
