@@ -73,7 +73,8 @@ namespace UnityEngine {
 		readonly Task<byte[]> fetch;
 		public WWW(string url) { fetch = Task.Run(() => http.GetByteArrayAsync(url)); }
 		public bool isDone { get { return fetch.IsCompleted; } }
-		public string error { get { return fetch.IsFaulted ? fetch.Exception.InnerException.Message : null; } }
+		// A request that fails or times out has an error; one that succeeded or is still running has none.
+		public string error { get { return fetch.IsFaulted ? fetch.Exception.InnerException.Message : fetch.IsCanceled ? "The request timed out" : null; } }
 		byte[] bytes { get { return fetch.IsCompletedSuccessfully ? fetch.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		// The size is read from a PNG's header; what isn't one gives the engine's 8x8 error picture.
