@@ -34,7 +34,7 @@ public class gBotPathFinder : MonoBehaviour {
                 dist = Vector3.Distance(MyGlob.Instance.player.position, points[i].position);
                 if(dist > 50.0f && dist < 100.0f) {
                     Vector3 pos = points[i].position;
-                    GameObject go = (GameObject)Instantiate(bots[Random.Range(0,bots.Length)], pos, Quaternion.Euler(0,0,0));
+                    Instantiate(bots[Random.Range(0,bots.Length)], pos, Quaternion.Euler(0,0,0));
                 }
             }
         }

@@ -279,8 +279,7 @@ public class gCharacter : MonoBehaviour {
 		} else {
 			sm = cm.ToString();
 		}
-		string st = sh+":"+sm;
-		uiTime.text = st;
+		uiTime.text = sh+":"+sm;
 	}
 	
 	void FixedUpdate ()

@@ -21,7 +21,6 @@ public class gDeathCam : MonoBehaviour {
 		wastedImgEpic.enabled = true;
 		yield return null;
 		float i = 0;
-		float k;
 		while(i <= 5f)
 		{
 				if(i>2)
@@ -29,11 +28,9 @@ public class gDeathCam : MonoBehaviour {
 					wastedImg.color = new Color(1f,1f,1f,((i-2))/(3)* (i-2)/3);
 					wastedImgEpic.color = new Color(1f,1f,1f,((i-2))/(3)* (i-2)/3/4);
 				} 
-				k = 0;
 				if(i>=1 && i<=2)
 				{
-					k = i-1;
-					w2.color = new Color(w2.color.r,w2.color.g,w2.color.b,k);
+					w2.color = new Color(w2.color.r,w2.color.g,w2.color.b,i-1);
 				}
 			transform.position = pos+new Vector3(0,5f,0) + new Vector3(0,i,0);
 			transform.LookAt(pos);

@@ -79,14 +79,12 @@ public class gHeliController : MonoBehaviour {
 			float accel = CrossPlatformInputManager.GetAxis("Vertical");
 			bool jump = CrossPlatformInputManager.GetButton("Jump");
 			
-			Vector3 cvel = rigidBody.velocity;
-			Vector3 tr = Vector3.zero;
-			tr = cvel;
+			Vector3 vel = rigidBody.velocity;
 			if(jump)
 			{
-				tr += (transform.up * Time.deltaTime*topSpeed * rspeed/600);
+				vel += (transform.up * Time.deltaTime*topSpeed * rspeed/600);
 			}
-			rigidBody.velocity = tr;
+			rigidBody.velocity = vel;
 			if(rot != 0)
 			{
 				rigidBody.AddRelativeTorque(0f,rot * rotSpeed * Time.deltaTime * rspeed * 10f,-rot * rotSpeed * Time.deltaTime * rspeed * 1f);

@@ -100,8 +100,7 @@ public class gMainMenu : MonoBehaviour {
 			skinID++;
 		}
 		SetSkin(skinID);
-		int tmp = PlayerPrefs.GetInt("skinID", 0);
-		if (tmp != skinID) {
+		if (PlayerPrefs.GetInt("skinID", 0) != skinID) {
 			ButtonSelectedSkin.SetActive(false);
 			if(skins[skinID]==1){
 				ButtonRewSkin.SetActive(false);
@@ -123,8 +122,7 @@ public class gMainMenu : MonoBehaviour {
 			skinID--;
 		}
 		SetSkin(skinID);
-		int tmp = PlayerPrefs.GetInt("skinID", 0);
-		if (tmp != skinID) {
+		if (PlayerPrefs.GetInt("skinID", 0) != skinID) {
 			ButtonSelectedSkin.SetActive(false);
 			if(skins[skinID]==1){
 				ButtonRewSkin.SetActive(false);
@@ -143,8 +141,7 @@ public class gMainMenu : MonoBehaviour {
 	private void SetSkin(int id){
 		Debug.LogWarning("SET SKIN");
 		skinMesh.material = skin[id];
-		int tmp = PlayerPrefs.GetInt("skinID", 0);
-		if (tmp != skinID) {
+		if (PlayerPrefs.GetInt("skinID", 0) != skinID) {
 			ButtonSelectedSkin.SetActive(false);
 			if(skins[skinID]==1){
 				ButtonRewSkin.SetActive(false);
@@ -163,8 +160,7 @@ public class gMainMenu : MonoBehaviour {
 	public void SelectSkin(){
 		Debug.LogWarning("SELECT SKIN");
 		PlayerPrefs.SetInt("skinID", skinID);
-		int tmp = PlayerPrefs.GetInt("skinID", 0);
-		if (tmp != skinID) {
+		if (PlayerPrefs.GetInt("skinID", 0) != skinID) {
 			ButtonSelectedSkin.SetActive(false);
 			if(skins[skinID]==1){
 				ButtonRewSkin.SetActive(false);
