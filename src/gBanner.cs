@@ -48,19 +48,19 @@ public class gBanner : MonoBehaviour {
 
     private string GetImageURL(string wwwStr) {
         string result = string.Empty;
-        int slashesCold = 0;
-        int slashesStop = 0;
+        int barsCount = 0;
+        int urlEnd = 0;
 
         for (int i=0; i<wwwStr.Length; i++) {
             if (wwwStr[i] == '|') {
-                if (slashesCold == 0) {
-                    slashesStop = i-1;
+                if (barsCount == 0) {
+                    urlEnd = i-1;
                 }
-                slashesCold++;
+                barsCount++;
             }
         }
         
-        for(int i=0; i<=slashesStop; i++) {
+        for(int i=0; i<=urlEnd; i++) {
             result = result + wwwStr[i];
         }
         return result;
@@ -68,16 +68,15 @@ public class gBanner : MonoBehaviour {
 
     private string GetLink(string wwwStr) {
         string result = string.Empty;
-        int slashesCold = 0;
-        int slashesStart = 0;
+        int linkStart = 0;
         
         for (int i=0; i<wwwStr.Length; i++) {
             if (wwwStr[i] == '|') {
-                slashesStart = i+1;
+                linkStart = i+1;
             }
         }
         
-        for(int i=slashesStart; i<wwwStr.Length; i++) {
+        for(int i=linkStart; i<wwwStr.Length; i++) {
             result = result + wwwStr[i];
         }
         return result;

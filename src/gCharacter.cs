@@ -214,8 +214,8 @@ public class gCharacter : MonoBehaviour {
 		life = 100;
 		isActive = true;
 		NextWeapon ();
-		int ii = PlayerPrefs.GetInt("skinID",0);
-		skinMesh.material = skin[ii];
+		int skinID = PlayerPrefs.GetInt("skinID",0);
+		skinMesh.material = skin[skinID];
 	}
 	
 	// Update is called once per frame

@@ -21,8 +21,8 @@ public class gTank : MonoBehaviour {
         }
 
         if (isUsedByPlayer) {
-            bool _bs = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("Fire");
-            if (_bs && _a >= _d) {
+            bool fire = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("Fire");
+            if (fire && _a >= _d) {
                 _a = 0;
                 Shoot();
             }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class gWeather : MonoBehaviour {
 	public Light light;
 	private int r=0;	//Rotate
-	private float _tmp_c;
+	private float _exposure;
 	public float a = 60.0f;
 
 	void DAY(){
@@ -55,9 +55,9 @@ public class gWeather : MonoBehaviour {
 			light.intensity = alfa;
 			r+=1;
 
-			_tmp_c = alfa - 0.125f;
-			_tmp_c*=_tmp_c*5;
-			RenderSettings.skybox.SetFloat ("_Exposure", _tmp_c);
+			_exposure = alfa - 0.125f;
+			_exposure*=_exposure*5;
+			RenderSettings.skybox.SetFloat ("_Exposure", _exposure);
 			RenderSettings.skybox.SetFloat ("_Rotation", r%3600 / 10);
 			RenderSettings.ambientLight = new Color (alfa, alfa, alfa * 1.2f);
 		}
