@@ -25,8 +25,8 @@ public class gDeathCam : MonoBehaviour {
 		{
 				if(i>2)
 				{
-					wastedImg.color = new Color(1f,1f,1f,((i-2))/(3)* (i-2)/3);
-					wastedImgEpic.color = new Color(1f,1f,1f,((i-2))/(3)* (i-2)/3/4);
+					wastedImg.color = new Color(1f,1f,1f,(i-2)/3*(i-2)/3);
+					wastedImgEpic.color = new Color(1f,1f,1f,(i-2)/3*(i-2)/3/4);
 				} 
 				if(i>=1 && i<=2)
 				{

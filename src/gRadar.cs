@@ -51,7 +51,7 @@ public class gRadar : MonoBehaviour {
 		
 		Vector3 player_to_building = tar.position - player.position;
 		Quaternion qtar = Quaternion.LookRotation (player_to_building, Vector3.up);
-		float tar_rot0 = (qtar.eulerAngles.y);
+		float tar_rot0 = qtar.eulerAngles.y;
 		while(true){
 			if(tar_rot0<360 && tar_rot0>=0){
 				break;
@@ -79,8 +79,8 @@ public class gRadar : MonoBehaviour {
 			}
 		}
 		float r = (Mathf.PI / 180.0f) * -(tar_rot0 - player_rot0-90);
-		float s1 = (Mathf.Cos (r) * _dist);
-		float s2 = (Mathf.Sin (r) * _dist);
+		float s1 = Mathf.Cos (r) * _dist;
+		float s2 = Mathf.Sin (r) * _dist;
 		return new Vector3 (s1, s2, 0);
 	}
 
